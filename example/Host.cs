@@ -66,7 +66,6 @@ public static class Host {
         gameOverPanel.SetActive(false);
         new GameObject("HighScore", typeof(HighScore));
         var player = Place("Player", -4, 1, typeof(Rigidbody2D), typeof(Animator), typeof(PlayerMovement), typeof(PlayerBounds), typeof(PlayerScore));
-        player.tag = "Player";
         player.transform.localScale = new Vector3(0.11f, 0.11f);
         player.GetComponent<Rigidbody2D>().gravityScale = 0;
         Fill(player.GetComponent<PlayerScore>(), new GameObject("GameOverText", typeof(Text)).GetComponent<Text>(),

@@ -31,7 +31,7 @@ public class FruitSpawner : MonoBehaviour {
 
     IEnumerator SpawnFruit(float time)
     {
-        yield return new WaitForSecondsRealtime(time);
+        yield return new WaitForSeconds(time);
         
         // Spawn x is uniform across the collider's width, centred on this object.
         x1 = transform.position.x - col.bounds.size.x / 2f;

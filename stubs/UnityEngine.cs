@@ -38,7 +38,7 @@ public class Object {
 }
 
 public class GameObject : Object {
-    public string tag = "Untagged";
+    public string tag;
     public bool activeSelf = true;
     public Transform transform = new();
     internal List<Component> components = new();
@@ -62,7 +62,7 @@ public class GameObject : Object {
     }
 }
 
-public class Transform { public Vector3 position, localScale = new(1, 1, 1); }
+public class Transform { public Vector3 position, localScale; }
 
 public class Component : Object {
     public GameObject gameObject;
@@ -84,7 +84,7 @@ public class MonoBehaviour : Component {
     internal void Resume()
     {
         foreach (var routine in routines.ToArray())
-            if (!(routine.Current is WaitForSecondsRealtime wait && wait.until > Time.realtimeSinceStartup) && !routine.MoveNext())
+            if (!(routine.Current is WaitForSeconds wait && wait.until > wait.Now) && !routine.MoveNext())
                 routines.Remove(routine);
     }
 
@@ -113,7 +113,7 @@ public class Animator : Component {
 // An orthographic camera of size 5 at (0, 0).
 public class Camera {
     public static Camera main = new();
-    public float aspect = (float)Screen.width / Screen.height;
+    public float aspect;
     public Vector3 ScreenToWorldPoint(Vector3 point) => new((point.x / Screen.width * 2 - 1) * 5 * aspect, (point.y / Screen.height * 2 - 1) * 5);
 }
 
@@ -123,7 +123,7 @@ public static class Screen {
 }
 
 public static class SleepTimeout { public const int NeverSleep = -1; }
-public enum ScreenOrientation { AutoRotation, Portrait }
+public enum ScreenOrientation { Portrait }
 public static class Input { public static Vector3 acceleration; }
 
 public static class Random {
@@ -132,11 +132,17 @@ public static class Random {
     public static int Range(int min, int max) => random.Next(min, max);
 }
 
-public static class Time { public static float timeScale = 1, realtimeSinceStartup; }
+public static class Time { public static float timeScale = 1, time, realtimeSinceStartup; }
 
-public class WaitForSecondsRealtime {
+public class WaitForSeconds {
     internal float until;
-    public WaitForSecondsRealtime(float time) => until = Time.realtimeSinceStartup + time;
+    public WaitForSeconds(float time) => until = Now + time;
+    internal virtual float Now => Time.time;
+}
+
+public class WaitForSecondsRealtime : WaitForSeconds {
+    public WaitForSecondsRealtime(float time) : base(time) { }
+    internal override float Now => Time.realtimeSinceStartup;
 }
 
 public class AudioClip : Object { }
@@ -221,6 +227,7 @@ public static class SceneManager {
     {
         var scene = objects;
         Time.realtimeSinceStartup += 0.02f;
+        Time.time += 0.02f * Time.timeScale;
         foreach (var behaviour in Behaviours(scene).Where(b => !b.started))
         {
             behaviour.started = true;
@@ -241,8 +248,8 @@ public static class SceneManager {
         foreach (var body in live.Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null))
         {
             body.velocity.y -= 9.81f * body.gravityScale * 0.02f;
-            var p = body.transform.position;
-            body.transform.position = new Vector2(p.x + body.velocity.x * 0.02f, p.y + body.velocity.y * 0.02f);
+            body.transform.position.x += body.velocity.x * 0.02f;
+            body.transform.position.y += body.velocity.y * 0.02f;
         }
         var colliders = live.Select(o => o.GetComponent<Collider2D>()).Where(c => c != null).ToList();
         var now = colliders.SelectMany((a, i) => colliders.Skip(i + 1).Where(b => Overlap(a.bounds, b.bounds)).Select(b => (a, b))).ToList();

@@ -94,11 +94,12 @@ public class GameTests
     [Fact]
     public void PauseStopsTheDropsUntilResumed()
     {
-        Assert.Contains("drops 1 | paused", Play("StartGame", "PauseTheGame", "1.5"));
-        var drop = UnityEngine.SceneManagement.SceneManager.objects.Last().transform;
-        Assert.Equal(6, drop.position.y);
+        Play("StartGame", "PauseTheGame");
+        var drop = Drop(0, 0, 0).transform;
+        Assert.Contains("drops 1 | paused", Play("3"));
+        Assert.Equal(0, drop.position.y);
         Assert.DoesNotContain("paused", Play("ResumeTheGame", "0.2"));
-        Assert.True(drop.position.y < 6);
+        Assert.True(drop.position.y < 0);
     }
 
     [Fact]
