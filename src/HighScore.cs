@@ -36,7 +36,7 @@ public class HighScore : MonoBehaviour {
 
     }
 
-    public void OnAddScoreToLeaderBorad(int x)
+    public void OnAddScoreToLeaderBoard(int x)
     {
 
 

@@ -21,7 +21,7 @@ public class PlayerScore : MonoBehaviour {
     public static int score;
 
     public static bool pauseActive;
-    HighScore leatherBoardSccore = new HighScore();
+    HighScore highScore = new HighScore();
     
     void Awake()
     {
@@ -49,7 +49,7 @@ public class PlayerScore : MonoBehaviour {
             target.gameObject.SetActive(false);
             AudioSource.PlayClipAtPoint(bomb, transform.position);
             // Reported before the panel shows, with the score at the moment of the bomb.
-            leatherBoardSccore.OnAddScoreToLeaderBorad(score);
+            highScore.OnAddScoreToLeaderBoard(score);
             GameOverShowPanel(score);
             
         }
