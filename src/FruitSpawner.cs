@@ -7,7 +7,7 @@ public class FruitSpawner : MonoBehaviour {
     private GameObject[] fruits;
     private BoxCollider2D col;
     private float x1, x2;
-    private float dropr1=1.0f, dropr2 = 2.0f;
+    private float minDelay=1.0f, maxDelay = 2.0f;
     private int valorbase = 10;
 
     private static int score;
@@ -42,15 +42,15 @@ public class FruitSpawner : MonoBehaviour {
         Instantiate(fruits[Random.Range(0,fruits.Length)],temp,Quaternion.identity);
         // Each drop schedules the next, so one coroutine chain runs; the first gaps are 1 to 2
         // seconds.
-        StartCoroutine(SpawnFruit(Random.Range(dropr1,dropr2)));
+        StartCoroutine(SpawnFruit(Random.Range(minDelay,maxDelay)));
 
         // Passing the threshold shortens both gaps by 1.3 and sets the next threshold at score+20;
         // score 11 gives gaps 0.77 to 1.54 s and threshold 31.
         if(score > valorbase)
         {
             valorbase = score+20;
-            dropr1 = dropr1/1.3f;
-            dropr2 = dropr2/1.3f;
+            minDelay = minDelay/1.3f;
+            maxDelay = maxDelay/1.3f;
         }
     }
 

@@ -58,7 +58,7 @@ public class GameTests
         Play("StartGame", "0.1");
         PlayerScore.score = 11;
         Assert.Contains("drops 1", Play("1"));
-        Assert.Equal((1 / 1.3f, 2 / 1.3f, 31), (Spawner("dropr1"), Spawner("dropr2"), Spawner("valorbase")));
+        Assert.Equal((1 / 1.3f, 2 / 1.3f, 31), (Spawner("minDelay"), Spawner("maxDelay"), Spawner("valorbase")));
     }
 
     [Fact]
