@@ -7,7 +7,7 @@ public class AdjustScreen : MonoBehaviour {
 	void Awake () 
     {
         // Fixed 0.6 width-to-height view keeps the playfield equally wide on every phone.
-        Camera.main.aspect = (float)0.6;
+        Camera.main.aspect = 0.6f;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Screen.orientation = ScreenOrientation.Portrait;
 	}
