@@ -4,7 +4,7 @@ using GooglePlayGames;
 
 public class HighScore : MonoBehaviour {
 
-    public string leaderboard = "YOUR_LEADERBOARD_ID";
+    public string leaderboard = Ranking.leaderboard_ranking;
 
      void Start()
      {

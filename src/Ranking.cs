@@ -1,6 +1,6 @@
 using UnityEngine;
 /// <summary>
-/// Play Games ids; leaderboard_ranking equals HighScore.leaderboard's string.
+/// Play Games ids; HighScore.leaderboard defaults to leaderboard_ranking.
 /// </summary>
 public static class Ranking
 {
